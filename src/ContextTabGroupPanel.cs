@@ -32,7 +32,7 @@ internal class ContextTabGroupPanel: RowPanel
 
             // A colour with no case below keeps StyleBrush.None.
             StyleBrush sb = StyleBrush.None;
-            switch (_tabGroup.TabColor)
+            switch (_tabGroup.ColorVariation)
             {
                 case RibbonTabColor.Blue: sb = StyleBrush.TabGroup_Blue; break;
                 case RibbonTabColor.Cyan: sb = StyleBrush.TabGroup_Cyan; break;

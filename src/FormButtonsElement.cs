@@ -455,7 +455,7 @@ internal class FormButtonsElement : XRibbonElement
         {
             // At rest the glyph follows whether the caption is active, and uses the disabled
             // colour when the button's option is off.
-            RibbonLayoutState area = ((C1Ribbon)this.RibbonItem.RibbonControl).RibbonAreaElement;
+            RibbonLayoutState area = ((C1Ribbon)this.RibbonItem.RibbonControl).AreaRibbon;
             if (_inAppMenu || _inQAT)
             {
                 color = rsColors[ exists ? (area.IsCaptionActive ? StyleColor.FormActiveAppMenuGlyph : StyleColor.FormInactiveAppMenuGlyph) : StyleColor.FormDisabledAppMenuGlyph];
@@ -619,6 +619,14 @@ internal class FormButtonsElement : XRibbonElement
         {
             // True when the buttons sit inside a popup host; these colours are then used.
             return this.GetParentOfType(typeof(PopupHostElement)) != null;
+        }
+    }
+
+    private bool _colorizedRibbon
+    {
+        get
+        {
+            return ((IRibbonControl)this.RibbonItem.RibbonControl).RibbonStyle.Colorized;
         }
     }
 

@@ -82,7 +82,7 @@ internal class RibbonTabDropDown : XRibbonDropDownBase
         // In tabs-only mode the selected tab of the ribbon area is left as it is.
         if (!t.TabsOnly)
         {
-            RibbonLayoutState tabs = t.Ribbon.RibbonAreaElement;
+            RibbonLayoutState tabs = t.Ribbon.AreaRibbon;
             tabs.SetSelectedTab(t.XRibbonTab);
             // The tab is only marked checked while the ribbon area is not hidden.
             if (!tabs.IsHidden)

@@ -36,7 +36,7 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
 
     internal void ApplyStyleSet(XStyleSet styleSet)
     {
-        RibbonStyle ribbonStyle = styleSet.am;
+        RibbonStyle ribbonStyle = styleSet.RibbonStyles;
         Style style = styleSet[XMenuStyles.StackScrollButton];
         base.ButtonPrevious.Style = style;
         base.ButtonNext.Style = style;
@@ -95,7 +95,7 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
     /// </summary>
     protected override bool UpdateStyle(DynamicStyle dynStyle, Element e)
     {
-        RibbonStyle ribbonStyle = ((XStyleSet) (object) dynStyle.Owner).am;
+        RibbonStyle ribbonStyle = ((XStyleSet) (object) dynStyle.Owner).RibbonStyles;
         StyleColorSet colorSet = ribbonStyle.ColorSet;
         string name = dynStyle.Name;
         if (name != null)
@@ -106,12 +106,12 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
                 {
                     // The arrow color follows the hot state of its own button, not of the element
                     // being styled.
-                    dynStyle.BackImage = ribbonStyle.GlyphSet.GetColored(StyleGlyph.PageBorder, colorSet[base.ButtonPrevious.IsHot ? StyleColor.ScrollArrowHot : StyleColor.ScrollArrow], false);
+                    dynStyle.BackImage = ribbonStyle.GlyphSet.GetColored(StyleGlyph.SmallArrowLeft, colorSet[base.ButtonPrevious.IsHot ? StyleColor.ScrollArrowHot : StyleColor.ScrollArrow], false);
                     return true;
                 }
                 if (name == "StackScrollArrowHNext")
                 {
-                    dynStyle.BackImage = ribbonStyle.GlyphSet.GetColored(StyleGlyph.PageShadow, colorSet[base.ButtonNext.IsHot ? StyleColor.ScrollArrowHot : StyleColor.ScrollArrow], false);
+                    dynStyle.BackImage = ribbonStyle.GlyphSet.GetColored(StyleGlyph.SmallArrowRight, colorSet[base.ButtonNext.IsHot ? StyleColor.ScrollArrowHot : StyleColor.ScrollArrow], false);
                     return true;
                 }
             }
@@ -122,7 +122,7 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
                 if (e.IsHot)
                 {
                     dynStyle.BorderBrush = colorSet.GetBrush(StyleColor.ButtonBoxHotBorder);
-                    dynStyle.BackBrushProvider = ribbonStyle.BrushSet.b(StyleBrush.Hot);
+                    dynStyle.BackBrushProvider = ribbonStyle.BrushSet.GetBrush(StyleBrush.Hot);
                 }
                 else
                 {

@@ -208,7 +208,7 @@ internal class RibbonTabsPanel : RowPanel, IAccessibleRibbonItem
             {
                 // The mouse location is relative to the ribbon control, so it is converted to
                 // screen coordinates before the menu is shown.
-                _ribbon.RibbonAreaElement.ContextMenu.Show(_ribbon, false, true, ((Control)_ribbon).PointToScreen(e.Location), (Control)_ribbon);
+                _ribbon.AreaRibbon.ContextMenu.Show(_ribbon, false, true, ((Control)_ribbon).PointToScreen(e.Location), (Control)_ribbon);
             }
         }
     }

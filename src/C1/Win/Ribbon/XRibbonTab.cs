@@ -175,7 +175,7 @@ namespace C1.Win.Ribbon
                 // When RibbonItem has no name, the accessible name falls back to the caption
                 // without its mnemonic.
                 if (string.IsNullOrEmpty(name))
-                    name = StringUtil.StripMnemonic(Text);
+                    name = RibbonUtil.StripMnemonic(Text);
                 return name;
             }
         }
@@ -555,7 +555,7 @@ namespace C1.Win.Ribbon
             // ds.Owner is taken to be an XStyleSet here. Returning true means this element handled
             // the named style.
             var ssRibbon = (XStyleSet)ds.Owner;
-            var rStyle = ssRibbon.RibbonStyle;
+            var rStyle = ssRibbon.RibbonStyles;
             var styleColorSet = rStyle.ColorSet;
             // A tab inside a contextual tab group takes its underline and text colour from that
             // group's colour variation.
@@ -730,9 +730,9 @@ namespace C1.Win.Ribbon
 
         internal void ApplyStyles(XStyleSet ssRibbon, ElementList groups)
         {
-            ApplyImageStyle(ssRibbon.RibbonStyle);
+            ApplyImageStyle(ssRibbon.RibbonStyles);
 
-            Height = RibbonItem.LogicalToDeviceUnits(ssRibbon.RibbonStyle.ConstSet[StyleConst.TabAreaHeight]);
+            Height = RibbonItem.LogicalToDeviceUnits(ssRibbon.RibbonStyles.ConstSet[StyleConst.TabAreaHeight]);
 
             Style = ssRibbon[XRibbonStyles.Tab].Clone();
             var c1Ribbon = (C1Ribbon)RibbonItem.RibbonControl;
@@ -943,7 +943,7 @@ namespace C1.Win.Ribbon
                     var control = RibbonItem.RibbonControl as C1Ribbon;
                     if (control != null)
                     {
-                        control.AreaRibbon.Popup.ShowPopup(e);
+                        control.AreaRibbon.TabsPanel.ArmContextMenu(e);
                     }
                 }
             }
@@ -956,7 +956,7 @@ namespace C1.Win.Ribbon
             // inside the tab.
             if (_bFlagMouseDown)
             {
-                IsHot = RibbonUtil.IsInside(this);
+                IsHot = RibbonUtil.CheckHitTest(this);
             }
         }
 
@@ -985,7 +985,7 @@ namespace C1.Win.Ribbon
                     var control = RibbonItem.RibbonControl as C1Ribbon;
                     if (control != null)
                     {
-                        control.AreaRibbon.Popup.HidePopup(e);
+                        control.AreaRibbon.TabsPanel.ShowContextMenuIfArmed(e);
                     }
                 }
             }

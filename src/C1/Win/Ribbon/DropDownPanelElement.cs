@@ -1,0 +1,13 @@
+namespace C1.Win.Ribbon
+{
+    // The group panel of a tab's drop-down.
+    internal class DropDownPanelElement : GroupStyleSet
+    {
+        internal DropDownPanelElement(XRibbonDropDownBase owner)
+        {
+            Owner = owner;
+        }
+
+        internal XRibbonDropDownBase Owner { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace C1.Win.Ribbon
+{
+    internal enum FormButtonStyle
+    {
+        Help, Minimize, Maximize, Close
+    }
+}

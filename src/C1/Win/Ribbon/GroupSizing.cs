@@ -1,0 +1,7 @@
+namespace C1.Win.Ribbon
+{
+    public enum GroupSizing
+    {
+        Normal, Wrap, Collapsed
+    }
+}

@@ -1,0 +1,7 @@
+namespace C1.Win.Ribbon
+{
+    internal interface IRibbonElement
+    {
+        IRibbonItem RibbonItem { get; }
+    }
+}

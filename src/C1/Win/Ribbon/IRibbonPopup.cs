@@ -1,0 +1,13 @@
+using System.Drawing;
+
+namespace C1.Win.Ribbon
+{
+    internal interface IRibbonPopup
+    {
+        void PaintContent(Graphics g, int x, int y);
+        void CloseContextHelp();
+        void Hide();
+        void Expand();
+        void Collapse();
+    }
+}

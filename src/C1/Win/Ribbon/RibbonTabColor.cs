@@ -1,0 +1,7 @@
+namespace C1.Win.Ribbon
+{
+    public enum RibbonTabColor
+    {
+        None, Blue, Cyan, Green, Orange, Red, Violet, Yellow
+    }
+}

@@ -1,0 +1,7 @@
+namespace C1.Win.Ribbon
+{
+    internal enum ShowAsMonochrome
+    {
+        Never, MonochromeIfDisabled
+    }
+}

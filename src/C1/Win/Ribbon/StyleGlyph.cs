@@ -1,0 +1,17 @@
+namespace C1.Win.Ribbon
+{
+    internal enum StyleGlyph
+    {
+        None,
+        CloseButton,
+        HelpButton,
+        MaximizeButton,
+        MinimizeButton,
+        PageBorder,
+        PageShadow,
+        RestoreDownButton,
+        SmallArrowLeft,
+        SmallArrowRight,
+        SmallArrowDown
+    }
+}

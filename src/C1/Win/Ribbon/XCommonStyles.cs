@@ -1,0 +1,7 @@
+namespace C1.Win.Ribbon
+{
+    internal static class XCommonStyles
+    {
+        public const string SpreadContents = "SpreadContents";
+    }
+}
