@@ -33,7 +33,7 @@ internal sealed class Ui : IDisposable
         {
             Application.DoEvents();
             foreach (var host in Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<ElementControl>()).ToList())
-                host.Refresh();
+                host.PerformElementLayout();
         }
     }
 

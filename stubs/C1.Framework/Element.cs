@@ -361,6 +361,10 @@ namespace C1.Framework
         // libgdiplus also outlines every figure of a filled path, so a ring of rectangles is filled as a region.
         private static void FillPath(Graphics g, Brush brush, GraphicsPath path)
         {
+            if (path.PointCount == 0)
+            {
+                return;
+            }
             var pts = path.PathPoints;
             using (var region = new Region())
             using (var it = new GraphicsPathIterator(path))

@@ -127,6 +127,7 @@ namespace C1.Framework
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
+            // Mono sends a leave when its tooltip window appears, with the pointer still inside.
             if (CapturedElement == null && HotElement != null && !ClientRectangle.Contains(PointToClient(Cursor.Position)))
             {
                 HotElement.IsHot = false;
