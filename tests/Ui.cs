@@ -42,28 +42,31 @@ internal sealed class Ui : IDisposable
     private static void Send(Control control, string method, EventArgs e) =>
         typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
 
-    internal static void Move(Element e) => Send(e.Host, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, Center(e).X, Center(e).Y, 0));
+    private static void Mouse(ElementControl host, string method, Point p, MouseButtons button) =>
+        Send(host, method, new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, p.X, p.Y, 0));
 
-    internal static void Down(Element e, MouseButtons button = MouseButtons.Left) => Send(e.Host, "OnMouseDown", new MouseEventArgs(button, 1, Center(e).X, Center(e).Y, 0));
+    internal static void Move(Element e) => Mouse(e.Host, "OnMouseMove", Center(e), MouseButtons.None);
 
-    internal static void Up(Element e, MouseButtons button = MouseButtons.Left) => Send(e.Host, "OnMouseUp", new MouseEventArgs(button, 1, Center(e).X, Center(e).Y, 0));
+    internal static void Down(Element e) => Mouse(e.Host, "OnMouseDown", Center(e), MouseButtons.Left);
 
-    internal static void Click(Element e, MouseButtons button = MouseButtons.Left)
+    internal static void Up(Element e) => Mouse(e.Host, "OnMouseUp", Center(e), MouseButtons.Left);
+
+    internal static void Click(Element e, MouseButtons button = MouseButtons.Left) => ClickAt(e.Host, Center(e), button);
+
+    internal static void ClickAt(ElementControl host, Point p, MouseButtons button)
     {
         Settle();
-        var host = e.Host;
-        Move(e);
-        Down(e, button);
-        Up(e, button);
+        Mouse(host, "OnMouseMove", p, MouseButtons.None);
+        Mouse(host, "OnMouseDown", p, button);
+        Mouse(host, "OnMouseUp", p, button);
         Settle();
     }
 
     internal static void DoubleClick(Element e)
     {
         Click(e);
-        var host = e.Host;
         Down(e);
-        Send(host, "OnDoubleClick", EventArgs.Empty);
+        Send(e.Host, "OnDoubleClick", EventArgs.Empty);
         Up(e);
         Settle();
     }

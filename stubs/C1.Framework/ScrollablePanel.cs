@@ -79,16 +79,16 @@ namespace C1.Framework
                 return;
             }
             var ps = content.GetPreferredSize();
-            // The content keeps its preferred length along the scroll direction and fills the viewport across it.
+            // The content takes at least the viewport along the scroll direction and fills it across.
             if (Orientation == Orientation.Horizontal)
             {
                 offset = Math.Max(0, Math.Min(offset, ps.Width - view.Width));
-                content.Arrange(new Rectangle(view.X - offset, view.Y, ps.Width, view.Height));
+                content.Arrange(new Rectangle(view.X - offset, view.Y, Math.Max(ps.Width, view.Width), view.Height));
             }
             else
             {
                 offset = Math.Max(0, Math.Min(offset, ps.Height - view.Height));
-                content.Arrange(new Rectangle(view.X, view.Y - offset, view.Width, ps.Height));
+                content.Arrange(new Rectangle(view.X, view.Y - offset, view.Width, Math.Max(ps.Height, view.Height)));
             }
         }
 

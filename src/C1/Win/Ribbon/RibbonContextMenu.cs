@@ -24,9 +24,9 @@ namespace C1.Win.Ribbon
         internal void Show(C1Ribbon ribbon, bool selectFirstItem, bool showMinimizeItem, Point screenPoint, Control owner)
         {
             _ribbon = ribbon;
-            _minimizeItem.Visible = showMinimizeItem && ribbon.AllowMinimize;
+            _minimizeItem.Available = showMinimizeItem && ribbon.AllowMinimize;
             _minimizeItem.Checked = ribbon.Minimized;
-            if (!_minimizeItem.Visible)
+            if (!_minimizeItem.Available)
                 return;
             _menu.Show(owner, owner.PointToClient(screenPoint));
             if (selectFirstItem)
