@@ -111,6 +111,11 @@ namespace C1.Win.Ribbon
                 CloseAllPopups();
         }
 
+        protected override AccessibleObject CreateAccessibilityInstance()
+        {
+            return new RibbonAccessibleObject(this);
+        }
+
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);
@@ -152,6 +157,42 @@ namespace C1.Win.Ribbon
             foreach (var group in ContextualTabGroups)
                 group.Ribbon = this;
             UpdateState(true, true);
+        }
+
+        // The ribbon's accessible children: the tab list, the selected tab's content, the window buttons.
+        private class RibbonAccessibleObject : ControlAccessibleObject
+        {
+            private readonly C1Ribbon _ribbon;
+
+            internal RibbonAccessibleObject(C1Ribbon ribbon)
+                : base(ribbon)
+            {
+                _ribbon = ribbon;
+            }
+
+            private List<IAccessibleRibbonItem> Items
+            {
+                get
+                {
+                    var area = _ribbon.AreaRibbon;
+                    var items = new List<IAccessibleRibbonItem> { area.TabsPanel };
+                    if (area.SelectedTab != null && !area.IsHidden)
+                        items.Add((IAccessibleRibbonItem)area.SelectedTab.ContentElement);
+                    if (area.FormButtons != null)
+                        items.AddRange(area.FormButtons.Children.OfType<IAccessibleRibbonItem>().Where(b => b.Element.Visible));
+                    return items;
+                }
+            }
+
+            public override int GetChildCount()
+            {
+                return Items.Count;
+            }
+
+            public override AccessibleObject GetChild(int index)
+            {
+                return Items[index].AccessibilityObject;
+            }
         }
 
         IRibbonDesigner IRibbonControl.ClientDesigner => Site?.GetService(typeof(IRibbonDesigner)) as IRibbonDesigner;

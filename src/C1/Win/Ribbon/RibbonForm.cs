@@ -8,6 +8,11 @@ namespace C1.Win.Ribbon
     // A form that hosts a ribbon: the ribbon's window buttons act on it.
     public class RibbonForm : Form, IRibbonPopup
     {
+        private Rectangle? _restoreBounds;
+
+        // Under Mono, WindowState does not follow a maximize, so the ribbon's maximize button sizes the form itself.
+        internal FormWindowState RibbonWindowState => _restoreBounds != null ? FormWindowState.Maximized : WindowState;
+
         // A disabled ribbon leaves its window buttons to the form, which paints them greyed.
         void IRibbonPopup.PaintContent(Graphics g, int x, int y)
         {
@@ -26,7 +31,7 @@ namespace C1.Win.Ribbon
             if (button == buttons.HelpButton) return CaptionButton.Help;
             if (button == buttons.MinimizeButton) return CaptionButton.Minimize;
             if (button == buttons.CloseButton) return CaptionButton.Close;
-            return WindowState == FormWindowState.Maximized ? CaptionButton.Restore : CaptionButton.Maximize;
+            return RibbonWindowState == FormWindowState.Maximized ? CaptionButton.Restore : CaptionButton.Maximize;
         }
 
         void IRibbonPopup.CloseContextHelp()
@@ -41,7 +46,17 @@ namespace C1.Win.Ribbon
 
         void IRibbonPopup.Expand()
         {
-            WindowState = WindowState == FormWindowState.Maximized ? FormWindowState.Normal : FormWindowState.Maximized;
+            if (_restoreBounds == null)
+            {
+                _restoreBounds = Bounds;
+                Bounds = Screen.FromControl(this).WorkingArea;
+            }
+            else
+            {
+                var bounds = _restoreBounds.Value;
+                _restoreBounds = null;
+                Bounds = bounds;
+            }
         }
 
         void IRibbonPopup.Collapse()

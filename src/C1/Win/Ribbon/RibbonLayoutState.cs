@@ -106,7 +106,7 @@ namespace C1.Win.Ribbon
         // The window buttons show while the ribbon sits on a form that they can act on.
         internal void UpdateFormButtons()
         {
-            var form = _ribbon.RibbonControlAdv as Form;
+            var form = _ribbon.RibbonControlAdv as RibbonForm;
             if (form == null)
             {
                 _root.Children.Remove(FormButtons);
@@ -120,7 +120,7 @@ namespace C1.Win.Ribbon
             }
             var sizeBox = form.ControlBox && (form.MinimizeBox || form.MaximizeBox);
             FormButtons.SetButtonStates(form.ControlBox && form.HelpButton, sizeBox, form.MinimizeBox, sizeBox, form.MaximizeBox, form.ControlBox, true);
-            FormButtons.SetWindowState(form.WindowState);
+            FormButtons.SetWindowState(form.RibbonWindowState);
             FormButtons.UpdateStyle(Style);
             InvalidateView();
         }

@@ -1,11 +1,15 @@
+using System.Collections;
 using System.Drawing;
+using System.Windows.Forms;
 using C1.Framework;
 
 namespace C1.Win.Ribbon
 {
     // The element of a RibbonButton inside a group.
-    internal class XRibbonButton : ButtonElement, IRibbonElement, IFloatiePlacement
+    internal class XRibbonButton : ButtonElement, IRibbonElement, IFloatiePlacement, IAccessibleRibbonItem
     {
+        private TabAccessibleObject _accessibleObject;
+
         internal XRibbonButton(RibbonButton item)
             : base(string.Empty, null)
         {
@@ -15,6 +19,29 @@ namespace C1.Win.Ribbon
         public IRibbonItem RibbonItem { get; }
 
         internal string KeyTip { get; set; } = string.Empty;
+
+        Element IAccessibleRibbonItem.Element => this;
+
+        AccessibleObject IAccessibleRibbonItem.AccessibilityObject => _accessibleObject ?? (_accessibleObject = new TabAccessibleObject(this));
+
+        AccessibleRole IAccessibleRibbonItem.AccessibilityRole => AccessibleRole.PushButton;
+
+        string IAccessibleRibbonItem.Name => RibbonUtil.StripMnemonic(Text);
+
+        string IAccessibleRibbonItem.AccessibleName { get => string.Empty; set { } }
+
+        AccessibleStates IAccessibleRibbonItem.AccessibilityStates => IsEnabled ? AccessibleStates.None : AccessibleStates.Unavailable;
+
+        ArrayList IAccessibleRibbonItem.Children => null;
+
+        string IAccessibleRibbonItem.AccessibleDescription => "Press";
+
+        void IAccessibleRibbonItem.ResetAccessibility()
+        {
+            PerformClick();
+        }
+
+        void IAccessibleRibbonItem.ReleaseAccessibility() { }
 
         string IFloatiePlacement.GetKeyTipText()
         {

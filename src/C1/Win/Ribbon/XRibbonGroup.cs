@@ -1,19 +1,22 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using C1.Framework;
 
 namespace C1.Win.Ribbon
 {
     // A group on a tab: its items above, its caption below.
-    internal class XRibbonGroup : XRibbonElement
+    internal class XRibbonGroup : XRibbonElement, IAccessibleRibbonItem
     {
         private const int WrapRows = 3;
         private readonly TextElement _caption = new TextElement();
         private GroupSizing _sizing;
         private int _itemHeight = 22;
         private int _captionHeight = 18;
+        private TabAccessibleObject _accessibleObject;
 
         internal XRibbonGroup(IRibbonItem ribbonItem)
             : base(ribbonItem)
@@ -79,6 +82,26 @@ namespace C1.Win.Ribbon
             foreach (var item in Items)
                 item.Style = styles[XRibbonStyles.Item];
         }
+
+        Element IAccessibleRibbonItem.Element => this;
+
+        AccessibleObject IAccessibleRibbonItem.AccessibilityObject => _accessibleObject ?? (_accessibleObject = new TabAccessibleObject(this));
+
+        AccessibleRole IAccessibleRibbonItem.AccessibilityRole => AccessibleRole.Grouping;
+
+        string IAccessibleRibbonItem.Name => Text;
+
+        string IAccessibleRibbonItem.AccessibleName { get => string.Empty; set { } }
+
+        AccessibleStates IAccessibleRibbonItem.AccessibilityStates => AccessibleStates.None;
+
+        ArrayList IAccessibleRibbonItem.Children => new ArrayList(Items.Where(i => i.Visible).ToList());
+
+        string IAccessibleRibbonItem.AccessibleDescription => string.Empty;
+
+        void IAccessibleRibbonItem.ResetAccessibility() { }
+
+        void IAccessibleRibbonItem.ReleaseAccessibility() { }
 
         // The width the group takes with the given sizing; a collapsed group shows as a group button.
         internal int GetWidth(GroupSizing sizing, XStyleSet styles)
