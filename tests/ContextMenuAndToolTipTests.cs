@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using C1.Win.Ribbon;
 using Xunit;
 
-public class ContextMenuTests
+public class ContextMenuAndToolTipTests
 {
     private static ContextMenuStrip Menu(Ui ui) => ui.Ribbon.AreaRibbon.ContextMenu.Menu;
 
@@ -26,6 +26,24 @@ public class ContextMenuTests
             Assert.True(((ToolStripMenuItem)item).Checked);
             item.PerformClick();
             Assert.False(ui.Ribbon.Minimized);
+        }
+    }
+
+    [Fact]
+    public void A_tab_whose_caption_is_hidden_shows_it_as_tooltip_unless_one_is_set()
+    {
+        using (var ui = new Ui())
+        {
+            var favourites = ui.Tab("Favourites");
+            Ui.Move(favourites.XRibbonTab);
+            Assert.Same(favourites.XRibbonTab, ui.Ribbon.HotElement);
+            Assert.False(favourites.XRibbonTab.TextElement.Visible);
+            Assert.Equal("Favourites", favourites.XRibbonTab.ToolTipText);
+            Assert.Equal("", ui.Tab("&Home").XRibbonTab.ToolTipText);
+
+            favourites.ToolTipText = "Starred";
+            ui.Ribbon.UpdateState(false, true);
+            Assert.Equal("Starred", favourites.XRibbonTab.ToolTipText);
         }
     }
 
