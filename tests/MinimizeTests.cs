@@ -17,7 +17,7 @@ public class MinimizeTests
             var fullHeight = ui.Ribbon.Height;
             Ui.DoubleClick(home);
             Assert.True(ui.Ribbon.Minimized);
-            Assert.Equal(ui.Ribbon.AreaRibbon.TabRow.Bounds.Height, ui.Ribbon.Height);
+            Assert.Equal(ui.Ribbon.AreaRibbon.TabScroll.Bounds.Height, ui.Ribbon.Height);
             Assert.Null(home.ContentArea.Parent);
 
             Ui.DoubleClick(home);
@@ -38,7 +38,7 @@ public class MinimizeTests
             Ui.Click(insert);
             Assert.True(insert.DropDownElement.IsDroppedDown);
             var popup = OpenPopup();
-            Assert.True(popup.Top >= ui.Ribbon.PointToScreen(ui.Ribbon.AreaRibbon.TabRow.Bounds.Location).Y + ui.Ribbon.AreaRibbon.TabRow.Bounds.Height);
+            Assert.True(popup.Top >= ui.Ribbon.PointToScreen(ui.Ribbon.AreaRibbon.TabScroll.Bounds.Location).Y + ui.Ribbon.AreaRibbon.TabScroll.Bounds.Height);
 
             // A click outside closes it and leaves the tab unchecked, so the next click opens it again.
             var outside = Message.Create(ui.Form.Handle, 0x201, System.IntPtr.Zero, System.IntPtr.Zero);

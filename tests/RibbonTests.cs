@@ -45,6 +45,11 @@ public class RibbonTests
             Assert.Same(ui.Ribbon.AreaRibbon.Root, insert.ContentArea.Parent);
             Assert.Null(home.ContentArea.Parent);
             Assert.Equal("Illustrations", insert.ContentElement.Children.OfType<XRibbonGroup>().Single().Text);
+
+            // RefreshGroups rebuilds the shown groups after they change.
+            ui.Tab("&Insert").Groups.Add(new RibbonGroup { Text = "Media" });
+            insert.RefreshGroups();
+            Assert.Equal(new[] { "Illustrations", "Media" }, insert.ContentElement.Children.OfType<XRibbonGroup>().Select(g => g.Text));
         }
     }
 

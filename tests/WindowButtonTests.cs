@@ -12,7 +12,7 @@ public class WindowButtonTests
         {
             var buttons = ui.Ribbon.AreaRibbon.FormButtons;
             Assert.Equal(ui.Ribbon.ClientSize.Width, buttons.Bounds.Right);
-            Assert.Equal(ui.Ribbon.AreaRibbon.TabRow.Bounds.Top, buttons.Bounds.Top);
+            Assert.Equal(ui.Ribbon.AreaRibbon.TabScroll.Bounds.Top, buttons.Bounds.Top);
             foreach (Element button in buttons.Children)
                 Assert.NotNull(button.RenderStyle.BackImage);
 

@@ -5,9 +5,6 @@ namespace C1.Win.Ribbon
     {
         internal DropDownPanelElement(XRibbonDropDownBase owner)
         {
-            Owner = owner;
         }
-
-        internal XRibbonDropDownBase Owner { get; }
     }
 }

@@ -78,7 +78,7 @@ namespace C1.Win.Ribbon
             Show(_ribbon.AreaRibbon.AllTabs.Where(t => t.IsVisible).Cast<IFloatiePlacement>());
         }
 
-        internal void Leave()
+        private void Leave()
         {
             IsActive = false;
             _levels.Clear();

@@ -34,8 +34,6 @@ namespace C1.Win.Ribbon
 
         internal TabStackScrollPanel TabScroll { get; }
 
-        internal Element TabRow => TabScroll;
-
         internal RibbonContextMenu ContextMenu { get; }
 
         internal FormButtonsElement FormButtons { get; private set; }

@@ -17,8 +17,6 @@ namespace C1.Win.Ribbon
 
         internal ContextTabGroupPanel Panel { get; }
 
-        internal RibbonContextualTabGroup Owner => _owner;
-
         // The colour band is drawn as a gradient while one of the group's tabs is selected.
         internal bool DoAlignBrushes(RibbonStyle rs)
         {

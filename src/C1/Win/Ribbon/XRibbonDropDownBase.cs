@@ -69,7 +69,7 @@ namespace C1.Win.Ribbon
             _host.Children.Add(_pane);
             ribbon.OpenDropDowns.Add(this);
             // A drop-down that is not laid out on the ribbon (a tab's, while minimized) opens below the tab strip.
-            _popup.ShowAt(IsVisible && Host != null ? this : ribbon.AreaRibbon.TabRow, true);
+            _popup.ShowAt(IsVisible && Host != null ? this : (Element)ribbon.AreaRibbon.TabScroll, true);
             PerformDelayedScroll();
         }
 

@@ -7,9 +7,6 @@ namespace C1.Win.Ribbon
     {
         internal XRibbonDropDownPane(XRibbonDropDownBase owner)
         {
-            Owner = owner;
         }
-
-        internal XRibbonDropDownBase Owner { get; }
     }
 }
