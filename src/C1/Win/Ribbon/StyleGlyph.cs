@@ -7,11 +7,8 @@ namespace C1.Win.Ribbon
         HelpButton,
         MaximizeButton,
         MinimizeButton,
-        PageBorder,
-        PageShadow,
         RestoreDownButton,
         SmallArrowLeft,
-        SmallArrowRight,
-        SmallArrowDown
+        SmallArrowRight
     }
 }

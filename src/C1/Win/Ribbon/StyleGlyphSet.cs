@@ -11,7 +11,7 @@ namespace C1.Win.Ribbon
 
         public Image GetColored(StyleGlyph g, Color c, bool rtl)
         {
-            if (g != StyleGlyph.SmallArrowLeft && g != StyleGlyph.SmallArrowRight && g != StyleGlyph.SmallArrowDown)
+            if (g != StyleGlyph.SmallArrowLeft && g != StyleGlyph.SmallArrowRight)
                 return null;
             var key = (g, c.ToArgb(), rtl);
             Image image;
@@ -25,10 +25,7 @@ namespace C1.Win.Ribbon
                 {
                     for (int j = i; j <= 6 - i; j++)
                     {
-                        if (g == StyleGlyph.SmallArrowDown)
-                            bmp.SetPixel(j, i, c);
-                        else
-                            bmp.SetPixel(left ? 3 - i : i, j, c);
+                        bmp.SetPixel(left ? 3 - i : i, j, c);
                     }
                 }
                 image = bmp;
@@ -44,8 +41,6 @@ namespace C1.Win.Ribbon
                 case StyleGlyph.SmallArrowLeft:
                 case StyleGlyph.SmallArrowRight:
                     return new Size(4, 7);
-                case StyleGlyph.SmallArrowDown:
-                    return new Size(7, 4);
                 case StyleGlyph.HelpButton:
                 case StyleGlyph.MinimizeButton:
                 case StyleGlyph.MaximizeButton:
