@@ -6,7 +6,6 @@ namespace C1.Win.Ribbon
     // Tabs that show after the ordinary ones, on a band of their colour.
     public class RibbonContextualTabGroup : RibbonComponent
     {
-        private C1Ribbon _ribbon;
 
         public RibbonContextualTabGroup()
         {
@@ -20,7 +19,7 @@ namespace C1.Win.Ribbon
             set
             {
                 XRibbonContextualTabGroup.ColorVariation = value;
-                _ribbon?.UpdateState(false, true);
+                Ribbon?.UpdateState(false, true);
             }
         }
 
@@ -30,10 +29,9 @@ namespace C1.Win.Ribbon
 
         internal override C1Ribbon Ribbon
         {
-            get { return _ribbon; }
             set
             {
-                _ribbon = value;
+                base.Ribbon = value;
                 foreach (var tab in Tabs)
                     tab.Ribbon = value;
             }
@@ -41,8 +39,9 @@ namespace C1.Win.Ribbon
 
         private void OnTabsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            Ribbon = _ribbon;
-            _ribbon?.UpdateState(true, true);
+            foreach (var tab in Tabs)
+                tab.Ribbon = Ribbon;
+            Ribbon?.UpdateState(true, true);
         }
     }
 }

@@ -6,7 +6,6 @@ namespace C1.Win.Ribbon
 {
     public class RibbonGroup : RibbonComponent
     {
-        private C1Ribbon _ribbon;
 
         public RibbonGroup()
         {
@@ -32,10 +31,9 @@ namespace C1.Win.Ribbon
 
         internal override C1Ribbon Ribbon
         {
-            get { return _ribbon; }
             set
             {
-                _ribbon = value;
+                base.Ribbon = value;
                 foreach (var item in Items)
                     item.Ribbon = value;
             }
@@ -44,7 +42,7 @@ namespace C1.Win.Ribbon
         private void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             foreach (var item in Items)
-                item.Ribbon = _ribbon;
+                item.Ribbon = Ribbon;
             XRibbonGroup.SetItems(Items.Select(i => i.XRibbonButton));
         }
     }

@@ -220,8 +220,8 @@ namespace C1.Win.Ribbon
             protected override Size MeasureContent()
             {
                 var tabRow = _state.TabScroll.GetPreferredSize();
-                if (_state.FormButtons != null)
-                    tabRow = new Size(tabRow.Width + _state.FormButtons.GetPreferredSize().Width, System.Math.Max(tabRow.Height, _state.FormButtons.GetPreferredSize().Height));
+                var buttons = _state.FormButtons?.GetPreferredSize() ?? Size.Empty;
+                tabRow = new Size(tabRow.Width + buttons.Width, System.Math.Max(tabRow.Height, buttons.Height));
                 var groupRow = _state._groupRow?.GetPreferredSize() ?? Size.Empty;
                 return new Size(System.Math.Max(tabRow.Width, groupRow.Width), tabRow.Height + groupRow.Height);
             }

@@ -8,7 +8,6 @@ namespace C1.Win.Ribbon
 {
     public class RibbonTab : RibbonComponent
     {
-        private C1Ribbon _ribbon;
         private bool _enabled = true;
 
         public RibbonTab()
@@ -68,10 +67,9 @@ namespace C1.Win.Ribbon
 
         internal override C1Ribbon Ribbon
         {
-            get { return _ribbon; }
             set
             {
-                _ribbon = value;
+                base.Ribbon = value;
                 foreach (var group in Groups)
                     group.Ribbon = value;
             }
@@ -80,7 +78,7 @@ namespace C1.Win.Ribbon
         // A tab without visible groups has nothing to drop down, and does not become the selected tab.
         internal bool TabsOnly => !XRibbonTab.HasVisibleGroups;
 
-        internal bool Minimizing => _ribbon != null && _ribbon.AreaRibbon.Minimizing;
+        internal bool Minimizing => Ribbon != null && Ribbon.AreaRibbon.Minimizing;
 
         internal void OnTabDoubleClick()
         {
@@ -89,7 +87,7 @@ namespace C1.Win.Ribbon
 
         internal void CheckedOriginalTab()
         {
-            var area = _ribbon.AreaRibbon;
+            var area = Ribbon.AreaRibbon;
             var previous = area.SelectedTab;
             if (previous != null && previous != XRibbonTab)
                 previous.Checked = false;
@@ -100,8 +98,8 @@ namespace C1.Win.Ribbon
 
         internal void UncheckedOriginalTab()
         {
-            if (_ribbon.AreaRibbon.SelectedTab == XRibbonTab)
-                _ribbon.AreaRibbon.SetSelectedTab(null);
+            if (Ribbon.AreaRibbon.SelectedTab == XRibbonTab)
+                Ribbon.AreaRibbon.SetSelectedTab(null);
         }
 
         internal void MouseHoverOnOriginalTab()
@@ -119,7 +117,7 @@ namespace C1.Win.Ribbon
             XRibbonTab.Groups.Clear();
             foreach (var group in Groups)
             {
-                group.Ribbon = _ribbon;
+                group.Ribbon = Ribbon;
                 XRibbonTab.Groups.Add(group.XRibbonGroup);
             }
         }

@@ -57,7 +57,6 @@ namespace C1.Win.Ribbon
         GroupBorder,
         GroupCaptionText,
         KeyTipBack,
-        KeyTipBorder,
-        DisabledText
+        KeyTipBorder
     }
 }

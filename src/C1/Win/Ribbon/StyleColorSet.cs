@@ -20,7 +20,6 @@ namespace C1.Win.Ribbon
                 [StyleColor.KeyTipBack] = Color.FromArgb(255, 255, 231),
                 [StyleColor.KeyTipBorder] = Color.FromArgb(118, 118, 118),
                 [StyleColor.Text] = Color.FromArgb(38, 38, 38),
-                [StyleColor.DisabledText] = Color.FromArgb(160, 160, 160),
                 [StyleColor.TabText] = Color.FromArgb(68, 68, 68),
                 [StyleColor.HotTabText] = Color.FromArgb(0, 90, 158),
                 [StyleColor.SelectedTabText] = Color.FromArgb(0, 90, 158),
