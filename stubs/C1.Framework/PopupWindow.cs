@@ -32,6 +32,18 @@ namespace C1.Framework
 
         protected override bool ShowWithoutActivation => true;
 
+        // WS_POPUP and WS_EX_TOOLWINDOW: a window manager then leaves the popup's size alone.
+        protected override CreateParams CreateParams
+        {
+            get
+            {
+                var cp = base.CreateParams;
+                cp.Style |= unchecked((int)0x80000000);
+                cp.ExStyle |= 0x80;
+                return cp;
+            }
+        }
+
         public void ShowAt(Element anchor, bool below)
         {
             var host = anchor.Host;
