@@ -1,4 +1,4 @@
-// Stand-in for the C1.Framework element library: a clickable button with an optional image and text.
+// Stand-in for the C1.Framework element library: a clickable button with text and, on demand, an image.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -15,10 +15,6 @@ namespace C1.Framework
         public ButtonElement(string text, Image image)
             : this()
         {
-            if (image != null)
-            {
-                Children.Add(new ImageElement(image));
-            }
             if (text != null)
             {
                 Children.Add(new TextElement(text));
@@ -39,19 +35,6 @@ namespace C1.Framework
                     Children.Add(te);
                 }
                 te.Text = value;
-            }
-        }
-
-        public Image Image
-        {
-            get { return GetImageElement(false)?.Image; }
-            set
-            {
-                var ie = GetImageElement(value != null);
-                if (ie != null)
-                {
-                    ie.Image = value;
-                }
             }
         }
 

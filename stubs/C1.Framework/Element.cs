@@ -10,7 +10,6 @@ namespace C1.Framework
     [Flags]
     public enum ElementFlags
     {
-        None = 0,
         Hover = 1,
         Pressed = 2
     }

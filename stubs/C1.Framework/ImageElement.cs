@@ -8,15 +8,6 @@ namespace C1.Framework
     {
         private Image image;
 
-        public ImageElement()
-        {
-        }
-
-        public ImageElement(Image image)
-        {
-            this.image = image;
-        }
-
         public Image Image
         {
             get { return image; }

@@ -48,10 +48,9 @@ namespace C1.Framework
         public void ScrollIntoView(Element e)
         {
             Arrange(Bounds);
-            bool horizontal = Orientation == Orientation.Horizontal;
-            int start = horizontal ? e.Bounds.Left - Bounds.Left : e.Bounds.Top - Bounds.Top;
-            int end = start + (horizontal ? e.Bounds.Width : e.Bounds.Height);
-            int view = horizontal ? Bounds.Width : Bounds.Height;
+            int start = e.Bounds.Left - Bounds.Left;
+            int end = start + e.Bounds.Width;
+            int view = Bounds.Width;
             if (start < 0)
             {
                 offset += start;
@@ -79,17 +78,9 @@ namespace C1.Framework
                 return;
             }
             var ps = content.GetPreferredSize();
-            // The content takes at least the viewport along the scroll direction and fills it across.
-            if (Orientation == Orientation.Horizontal)
-            {
-                offset = Math.Max(0, Math.Min(offset, ps.Width - view.Width));
-                content.Arrange(new Rectangle(view.X - offset, view.Y, Math.Max(ps.Width, view.Width), view.Height));
-            }
-            else
-            {
-                offset = Math.Max(0, Math.Min(offset, ps.Height - view.Height));
-                content.Arrange(new Rectangle(view.X, view.Y - offset, view.Width, Math.Max(ps.Height, view.Height)));
-            }
+            // The content takes at least the viewport's width and fills its height.
+            offset = Math.Max(0, Math.Min(offset, ps.Width - view.Width));
+            content.Arrange(new Rectangle(view.X - offset, view.Y, Math.Max(ps.Width, view.Width), view.Height));
         }
 
         public override void Render(Graphics g, Rectangle clip)

@@ -74,34 +74,21 @@ namespace C1.Framework
 
         protected override void ArrangeChildren(Rectangle r)
         {
-            bool horizontal = Orientation == Orientation.Horizontal;
-            var ps = ContentElement?.GetPreferredSize() ?? Size.Empty;
-            int length = horizontal ? ps.Width : ps.Height;
-            int avail = horizontal ? r.Width : r.Height;
+            int length = ContentElement?.GetPreferredSize().Width ?? 0;
+            int avail = r.Width;
             bool buttons = forceScrollButtons || length > avail;
             int bs = buttons ? Math.Min(buttonSize, avail / 2) : 0;
             ButtonPrevious.Visible = ButtonNext.Visible = buttons;
-            if (horizontal)
-            {
-                ButtonPrevious.Arrange(new Rectangle(r.X, r.Y, bs, r.Height));
-                ButtonNext.Arrange(new Rectangle(r.Right - bs, r.Y, bs, r.Height));
-                ScrollablePanel.Arrange(new Rectangle(r.X + bs, r.Y, r.Width - 2 * bs, r.Height));
-            }
-            else
-            {
-                ButtonPrevious.Arrange(new Rectangle(r.X, r.Y, r.Width, bs));
-                ButtonNext.Arrange(new Rectangle(r.X, r.Bottom - bs, r.Width, bs));
-                ScrollablePanel.Arrange(new Rectangle(r.X, r.Y + bs, r.Width, r.Height - 2 * bs));
-            }
+            ButtonPrevious.Arrange(new Rectangle(r.X, r.Y, bs, r.Height));
+            ButtonNext.Arrange(new Rectangle(r.Right - bs, r.Y, bs, r.Height));
+            ScrollablePanel.Arrange(new Rectangle(r.X + bs, r.Y, r.Width - 2 * bs, r.Height));
             ButtonPrevious.Enabled = ScrollablePanel.Offset > 0;
             ButtonNext.Enabled = ScrollablePanel.Offset < length - (avail - 2 * bs);
         }
 
         private void Step(int direction)
         {
-            var view = ScrollablePanel.Bounds;
-            int length = Orientation == Orientation.Horizontal ? view.Width : view.Height;
-            ScrollablePanel.ScrollBy(direction * Math.Max(1, length * 3 / 4));
+            ScrollablePanel.ScrollBy(direction * Math.Max(1, ScrollablePanel.Bounds.Width * 3 / 4));
         }
     }
 }

@@ -2,6 +2,5 @@ namespace C1.Win.Ribbon
 {
     internal interface IToolTipElement
     {
-        string ToolTipText { get; set; }
     }
 }

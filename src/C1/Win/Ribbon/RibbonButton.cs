@@ -6,7 +6,7 @@ namespace C1.Win.Ribbon
     {
         public RibbonButton()
         {
-            XRibbonButton = new XRibbonButton(this);
+            XRibbonButton = new XRibbonButton();
             XRibbonButton.Click += OnElementClick;
         }
 

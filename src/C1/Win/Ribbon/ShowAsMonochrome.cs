@@ -2,6 +2,6 @@ namespace C1.Win.Ribbon
 {
     internal enum ShowAsMonochrome
     {
-        Never, MonochromeIfDisabled
+        MonochromeIfDisabled
     }
 }

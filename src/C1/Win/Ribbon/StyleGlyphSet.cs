@@ -20,7 +20,7 @@ namespace C1.Win.Ribbon
                 var size = GetSize(g);
                 var bmp = new Bitmap(size.Width, size.Height);
                 bool left = (g == StyleGlyph.SmallArrowLeft) != rtl;
-                // Row/column i of the triangle spans pixels i..6-i, from the base to the tip.
+                // Column i of the triangle spans rows i..6-i, from the base to the tip.
                 for (int i = 0; i < 4; i++)
                 {
                     for (int j = i; j <= 6 - i; j++)

@@ -10,13 +10,10 @@ namespace C1.Win.Ribbon
     {
         private TabAccessibleObject _accessibleObject;
 
-        internal XRibbonButton(RibbonButton item)
+        internal XRibbonButton()
             : base(string.Empty, null)
         {
-            RibbonItem = item;
         }
-
-        public IRibbonItem RibbonItem { get; }
 
         internal string KeyTip { get; set; } = string.Empty;
 
