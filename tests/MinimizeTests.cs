@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Drawing;
 using System.Windows.Forms;
 using C1.Framework;
 using C1.Win.Ribbon;
@@ -75,6 +76,13 @@ public class MinimizeTests
                     seen.Add(state);
             }
             Assert.Equal(new[] { "Normal/Normal", "Normal/Wrap", "Wrap/Wrap", "Wrap/Collapsed", "Collapsed/Collapsed" }, seen);
+
+            // The groups' scroll buttons show arrows that point left and right.
+            var area = home.XRibbonTab.ContentArea;
+            Assert.True(area.ButtonNext.Visible);
+            var prev = (Bitmap)area.ButtonPrevious.GetImageElement(false).RenderStyle.BackImage;
+            var next = (Bitmap)area.ButtonNext.GetImageElement(false).RenderStyle.BackImage;
+            Assert.Equal(new byte[] { 0, 255, 255, 0 }, new[] { prev.GetPixel(0, 0).A, prev.GetPixel(3, 0).A, next.GetPixel(0, 0).A, next.GetPixel(3, 0).A });
 
             // A collapsed group shows as a group button that opens the group in a popup.
             var button = home.XRibbonTab.ContentElement.Children.OfType<XRibbonGroupButton>().First();
