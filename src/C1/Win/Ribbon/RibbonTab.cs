@@ -24,8 +24,8 @@ namespace C1.Win.Ribbon
 
         public string KeyTip
         {
-            get { return XRibbonTab.DisplayText; }
-            set { XRibbonTab.DisplayText = value; }
+            get { return XRibbonTab.KeyTip; }
+            set { XRibbonTab.KeyTip = value; }
         }
 
         public string ToolTipText

@@ -16,22 +16,22 @@ namespace C1.Win.Ribbon
         #region Fields
 
         private TabAccessibleObject _accessibleObject;
-        private TabTextElement _captionVisibility;
+        private TabTextElement _textElement;
         private RibbonTabColor _colorVariation;
-        private TabGroupsPanel _ribbonArea;
+        private TabGroupsPanel _groupsPanel;
         private bool _bFlagDoubleClick;
         private bool _bToolTipTextFromText;
         private bool _bFlagMouseDown;
         private readonly IconElementWithStates _imageElement;
         private readonly RibbonTabScrollPanel _contentArea;
-        private RibbonTabDropDown _selectedGroup;
-        private string _shortKeys = string.Empty;
+        private RibbonTabDropDown _dropDown;
+        private string _keyTip = string.Empty;
 
         private readonly List<XRibbonGroup> _ribbonGroups = new List<XRibbonGroup>();
         private readonly List<XRibbonGroupButton> _groupButtons = new List<XRibbonGroupButton>();
-        private readonly IconSet _mIconSet = new IconSet();
-        private bool _autoItemSmallImageVisible = true;
-        private bool _autoPopup = true;
+        private readonly IconSet _iconSet = new IconSet();
+        private bool _imageVisible = true;
+        private bool _allowDropDown = true;
 
         #endregion
         #region Constructor and Destructor
@@ -47,17 +47,17 @@ namespace C1.Win.Ribbon
             _imageElement.AllowImageScaling = true;
             _imageElement.Visible = false;
 
-            _captionVisibility = new TabTextElement(null);
+            _textElement = new TabTextElement(null);
             Children.Add(_imageElement); // add image first to be painted first
-            Children.Add(_captionVisibility);
+            Children.Add(_textElement);
 
-            _ribbonArea = new TabGroupsPanel(RibbonItem);
-            _mIconSet.CollectionChanged += OnIconSetChanged;
+            _groupsPanel = new TabGroupsPanel(RibbonItem);
+            _iconSet.CollectionChanged += OnIconSetChanged;
         }
 
         internal void ClearContent()
         {
-            _mIconSet.CollectionChanged -= OnIconSetChanged;
+            _iconSet.CollectionChanged -= OnIconSetChanged;
             ContentElement.Children.Clear();
             ClearDropDown();
             ClearGroupButtons();
@@ -74,9 +74,9 @@ namespace C1.Win.Ribbon
             var description = string.Empty;
             if (IsVisible)
             {
-                // An explicit key tip (DisplayText) takes precedence; otherwise the caption
+                // An explicit KeyTip takes precedence; otherwise the caption
                 // without its mnemonic marker is used. An invisible tab returns an empty string.
-                description = _shortKeys;
+                description = _keyTip;
                 if (description.Length == 0)
                     description = RibbonUtil.StripMnemonic(Text);
             }
@@ -113,9 +113,9 @@ namespace C1.Win.Ribbon
 
             // When minimized, the key tips come from the groups inside the drop-down, not from the
             // content element.
-            if (c1Ribbon.Minimized && _selectedGroup != null)
+            if (c1Ribbon.Minimized && _dropDown != null)
             {
-                childElementList = (_selectedGroup.Content as DropDownPane).ContentArea.Children;
+                childElementList = (_dropDown.Content as DropDownPane).ContentArea.Children;
             }
 
             for (var i = 0; i < childElementList.Count; i++)
@@ -137,22 +137,22 @@ namespace C1.Win.Ribbon
 
         void IKeyTipController.ClearKeyTips()
         {
-            if (_selectedGroup != null)
-                _selectedGroup.IsDroppedDown = false;
+            if (_dropDown != null)
+                _dropDown.IsDroppedDown = false;
         }
 
         #endregion
 
         #region Properties
 
-        internal string DisplayText
+        internal string KeyTip
         {
-            get { return _shortKeys; }
+            get { return _keyTip; }
             set
             {
                 // A null value becomes an empty string, and key tips are stored in upper case for
                 // the current culture.
-                _shortKeys = value != null ?
+                _keyTip = value != null ?
                     value.ToUpper(System.Globalization.CultureInfo.CurrentCulture)
                     : string.Empty;
             }
@@ -203,7 +203,7 @@ namespace C1.Win.Ribbon
                 // Accessible children are exposed only for the selected tab while minimized. They
                 // are taken from the drop-down content.
                 if (Checked && ((C1Ribbon)RibbonItem.RibbonControl).AreaRibbon.IsHidden)
-                    return _selectedGroup.Content.GetSelfAndAllChildren();
+                    return _dropDown.Content.GetSelfAndAllChildren();
                 return null;
             }
         }
@@ -222,20 +222,20 @@ namespace C1.Win.Ribbon
         internal IconElementWithStates IconElement => _imageElement;
 
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public TextElement TextElement => _captionVisibility;
+        public TextElement TextElement => _textElement;
 
         internal List<XRibbonGroup> Groups => _ribbonGroups;
 
         internal List<XRibbonGroupButton> GroupButtons => _groupButtons;
 
-        internal IconSet Icons => _mIconSet;
+        internal IconSet Icons => _iconSet;
 
         private void OnIconSetChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             UpdateRibbonModel();
         }
 
-        internal GroupStyleSet GroupStyleSet => _ribbonArea.StyleSet;
+        internal GroupStyleSet GroupStyleSet => _groupsPanel.StyleSet;
 
         public IRibbonItem RibbonItem { get; }
 
@@ -243,8 +243,8 @@ namespace C1.Win.Ribbon
 
         internal bool ImageVisible
         {
-            get { return _autoItemSmallImageVisible; }
-            set { _autoItemSmallImageVisible = value; }
+            get { return _imageVisible; }
+            set { _imageVisible = value; }
         }
 
         internal RibbonTabColor TabColor
@@ -256,15 +256,15 @@ namespace C1.Win.Ribbon
 
         internal string Text
         {
-            get { return _captionVisibility.Text; }
+            get { return _textElement.Text; }
             set
             {
                 // A null caption is stored as an empty string. The ribbon is relaid out only when
                 // the text changes and the tab is visible.
                 if (value == null) value = string.Empty;
-                if (_captionVisibility.Text != value)
+                if (_textElement.Text != value)
                 {
-                    _captionVisibility.Text = value;
+                    _textElement.Text = value;
                     var ribbonControl = RibbonItem.RibbonControl;
                     if (ribbonControl != null && IsVisible)
                     {
@@ -287,8 +287,8 @@ namespace C1.Win.Ribbon
 
         internal RibbonTabDropDown DropDownElement
         {
-            get { return _selectedGroup; }
-            private set { _selectedGroup = value; }
+            get { return _dropDown; }
+            private set { _dropDown = value; }
         }
 
         internal RibbonStyle ActiveRibbonStyle
@@ -302,13 +302,13 @@ namespace C1.Win.Ribbon
 
         internal bool AllowDropDown
         {
-            get { return _autoPopup; }
-            set { _autoPopup = value; }
+            get { return _allowDropDown; }
+            set { _allowDropDown = value; }
         }
 
         internal int GetGroupsLayoutCount()
         {
-            return _ribbonArea.VisibleGroupItemsCount();
+            return _groupsPanel.VisibleGroupItemsCount();
         }
 
         internal void ClearGroupButtons()
@@ -324,11 +324,11 @@ namespace C1.Win.Ribbon
 
         internal void ClearDropDown()
         {
-            if (_selectedGroup != null)
+            if (_dropDown != null)
             {
-                (_selectedGroup.Content as DropDownPane).ContentArea.Children.Clear();
-                _selectedGroup.Dispose();
-                _selectedGroup = null;
+                (_dropDown.Content as DropDownPane).ContentArea.Children.Clear();
+                _dropDown.Dispose();
+                _dropDown = null;
             }
         }
 
@@ -350,7 +350,7 @@ namespace C1.Win.Ribbon
             // it rather than to the content element.
             if (childElementList.Count > 0 && childElementList[0] is RibbonTabDropDown)
             {
-                childElementList = (_selectedGroup.Content as DropDownPane).ContentArea.Children;
+                childElementList = (_dropDown.Content as DropDownPane).ContentArea.Children;
             }
 
             return childElementList[index];
@@ -374,7 +374,7 @@ namespace C1.Win.Ribbon
             }
         }
 
-        internal bool IsPanelVisible => _ribbonArea.Visible;
+        internal bool IsPanelVisible => _groupsPanel.Visible;
 
         /// <summary>
         /// Call to remove the internal collections of RibbonGroups to force the RibbonTab to recreate its groups.
@@ -385,7 +385,7 @@ namespace C1.Win.Ribbon
             // Rebuilding is ordered: the panel, the drop-down and the group buttons are cleared
             // first, because group buttons hold a group as their first child and a group cannot
             // stay in two lists.
-            _ribbonArea.UpdateTabArea();
+            _groupsPanel.UpdateTabArea();
 
             var ribbon = (C1Ribbon)RibbonItem.RibbonControl;
             // ShouldRefreshGroups is true only for the duration of the rebuild. It is reset at the
@@ -401,9 +401,9 @@ namespace C1.Win.Ribbon
             // re-add the groups if tab is in mini style
             if (areaRibbon.IsHidden)
             {
-                _selectedGroup = new RibbonTabDropDown(RibbonItem);
-                groups.Add(_selectedGroup);
-                groups = (_selectedGroup.Content as DropDownPane).ContentArea.Children;
+                _dropDown = new RibbonTabDropDown(RibbonItem);
+                groups.Add(_dropDown);
+                groups = (_dropDown.Content as DropDownPane).ContentArea.Children;
             }
 
             // readd all the groups
@@ -440,10 +440,10 @@ namespace C1.Win.Ribbon
             // sync all the groups
             if (areaRibbon.IsSyncGroups)
             {
-                _ribbonArea.SyncGroups(_ribbonGroups);
-                if (_ribbonArea.Visible)
+                _groupsPanel.SyncGroups(_ribbonGroups);
+                if (_groupsPanel.Visible)
                 {
-                    groups.Add(_ribbonArea);
+                    groups.Add(_groupsPanel);
                 }
             }
 
@@ -475,7 +475,7 @@ namespace C1.Win.Ribbon
             }
 
             _imageElement.ShowAsMonochrome = ShowAsMonochrome.MonochromeIfDisabled;
-            _imageElement.SetIcon(IconVisualState.Normal, _mIconSet);
+            _imageElement.SetIcon(IconVisualState.Normal, _iconSet);
             // The icon element is shown only when the icon set supplies a non-default image.
             _imageElement.Visible = !_imageElement.IsDefaultImage;
         }
@@ -511,17 +511,17 @@ namespace C1.Win.Ribbon
         {
             // The caption shows only when there is text, and, in size-to-text default mode, only
             // if the tab has no real image. The default image alone does not hide the caption.
-            var visible = (_captionVisibility.Text.Length > 0 && (!isDefault || _imageElement.IsDefaultImage));
-            _captionVisibility.Visible = visible;
+            var visible = (_textElement.Text.Length > 0 && (!isDefault || _imageElement.IsDefaultImage));
+            _textElement.Visible = visible;
 
             // When the caption is hidden, its text becomes the tooltip unless a tooltip was set
             // explicitly. _bToolTipTextFromText records that the tooltip came from the caption, so
             // it can be cleared again once the caption is shown.
-            if (!visible && _captionVisibility.Text.Length > 0
+            if (!visible && _textElement.Text.Length > 0
                 && (_bToolTipTextFromText || ToolTipText.Length == 0)
                 && !IsInDesignMode())
             {
-                ToolTipText = _captionVisibility.Text;
+                ToolTipText = _textElement.Text;
                 _bToolTipTextFromText = true;
             }
             else
@@ -724,8 +724,8 @@ namespace C1.Win.Ribbon
             // The measured text size is inflated by the padding and border of whichever style won,
             // not by the normal text style.
             sizeTabText = tabTextStyle.Inflate(sizeTabText);
-            _captionVisibility.Width = sizeTabText.Width;
-            _captionVisibility.Height = sizeTabText.Height;
+            _textElement.Width = sizeTabText.Width;
+            _textElement.Height = sizeTabText.Height;
         }
 
         internal void ApplyStyles(XStyleSet ssRibbon, ElementList groups)
@@ -747,8 +747,8 @@ namespace C1.Win.Ribbon
 
             // Height -1 is set before the caption style is replaced, and UpdateCaptionSize below
             // then sets the final size.
-            _captionVisibility.Height = -1;
-            _captionVisibility.Style = ssRibbon[XRibbonStyles.TabText].Clone();
+            _textElement.Height = -1;
+            _textElement.Style = ssRibbon[XRibbonStyles.TabText].Clone();
 
             UpdateCaptionSize();
 
@@ -762,7 +762,7 @@ namespace C1.Win.Ribbon
             if (Checked)
             {
                 // get the child list
-                if (groups == null && _selectedGroup == null)
+                if (groups == null && _dropDown == null)
                 {
                     groups = ContentElement.Children;
                 }
@@ -842,9 +842,9 @@ namespace C1.Win.Ribbon
                     if (!Checked) return;
 
                     // toggle menu button, when this is collapsed
-                    if (_selectedGroup != null && _autoPopup)
+                    if (_dropDown != null && _allowDropDown)
                     {
-                        _selectedGroup.IsDroppedDown = true;
+                        _dropDown.IsDroppedDown = true;
                     }
 
                     // force area to update graphics buffer.
@@ -876,10 +876,10 @@ namespace C1.Win.Ribbon
                     ctrRibbonTab.OnTabDoubleClick();
                     if (ctrRibbonTab.Ribbon.AllowMinimize)
                     {
-                        if (_selectedGroup != null)
+                        if (_dropDown != null)
                         {
                             // An open drop-down is closed before the ribbon area is minimized.
-                            _selectedGroup.IsDroppedDown = false;
+                            _dropDown.IsDroppedDown = false;
                         }
 
                         ctrRibbonTab.Ribbon.AreaRibbon.ChangeToMinimumSize();
@@ -900,8 +900,8 @@ namespace C1.Win.Ribbon
             if (!IsInDesignMode()) return base.HitTest(pt);
             if (!(Visible && Bounds.Contains(pt))) return null;
 
-            var boundsiRtl = RenderStyle.MarginsRtl.Deflate(Bounds);
-            if (!boundsiRtl.Contains(pt)) return null;
+            var innerBounds = RenderStyle.MarginsRtl.Deflate(Bounds);
+            if (!innerBounds.Contains(pt)) return null;
 
             return this;
         }
@@ -1002,14 +1002,14 @@ namespace C1.Win.Ribbon
             _bFlagMouseDown = false;
         }
 
-        protected override System.Drawing.Drawing2D.GraphicsPath GetBorderPath(Style style, Rectangle bounds, Thickness broder)
+        protected override System.Drawing.Drawing2D.GraphicsPath GetBorderPath(Style style, Rectangle bounds, Thickness border)
         {
             if ((IsHot && !IsPressed) || (!IsHot && IsPressed))
             {
                 // While hot but not pressed, or pressed but not hot, the border path is narrowed
                 // to the caption plus icon width and centred. Example: bounds 100 wide, caption
                 // 60, icon 16 gives w = 24, so x moves right by 12 and width becomes 76.
-                var w = bounds.Width - _captionVisibility.Width;
+                var w = bounds.Width - _textElement.Width;
                 w -= Icons.Any() ? _imageElement.Width : 0;
                 if (w > 0)
                 {
@@ -1020,7 +1020,7 @@ namespace C1.Win.Ribbon
 
             var path = new GraphicsPath();
             path.AddRectangle(bounds);
-            bounds = broder.Deflate(bounds);
+            bounds = border.Deflate(bounds);
             // The inner rectangle is added only when the border leaves a positive area, so the
             // path forms a border ring.
             if (bounds.Width > 0 && bounds.Height > 0)
