@@ -199,7 +199,7 @@ internal class FormButtonsElement : XRibbonElement
             return _iconRenderer?.GetImage();
         }
 
-        #region IDisposable implemenation
+        #region IDisposable implementation
 
         /// <summary>
         /// Releases the unmanaged and managed resources used by the button.
@@ -232,7 +232,7 @@ internal class FormButtonsElement : XRibbonElement
             _disposed = true;
         }
 
-        #endregion IDisposable implemenation
+        #endregion IDisposable implementation
     }
 
     // FIELDS
@@ -246,7 +246,7 @@ internal class FormButtonsElement : XRibbonElement
     private bool _hasMinBmp;
     private bool _hasMaxBmp;
     private bool _hasCloseBmp;
-    private bool _buttonHelp1;
+    private bool _buttonHelp;
     private bool _buttonMinimize;
     private bool _buttonMaximizeRestore;
     private bool _buttonClose;
@@ -356,7 +356,7 @@ internal class FormButtonsElement : XRibbonElement
         }
         if (_hasHelpBmp || _hasMaxBmp || _hasMinBmp || _hasCloseBmp)
         {
-            IRibbonPopup rp = rib.RibbonControlAdv;
+            IRibbonPopup rp = rib.HostForm;
             if (rp != null)
             {
                 rp.PaintContent(g, rib.Left, rib.Top);
@@ -493,7 +493,7 @@ internal class FormButtonsElement : XRibbonElement
         this.Height = ((ISupportDpi)RibbonItem).LogicalToDeviceUnits(rs.ConstSet[StyleConst.FormTitleHeight]);
         this.Style = styles[XFormAreaStyles.WindowButtonArea];
 
-        // Each button fits also some vertical muggin
+        // Each button fits also some vertical margin
         Size sz = ((ISupportDpi)RibbonItem).LogicalToDeviceUnits(new Size(rs.ConstSet[StyleConst.FormButtonWidth], rs.ConstSet[StyleConst.FormButtonOffsetY] + rs.ConstSet[StyleConst.FormButtonHeight]));
 
         ButtonElement be = this.HelpButton;
@@ -563,9 +563,9 @@ internal class FormButtonsElement : XRibbonElement
 
     void FreeFormModeImages()
     {
-        if (_buttonHelp1)
+        if (_buttonHelp)
         {
-            _buttonHelp1 = false;
+            _buttonHelp = false;
             var s = HelpButton.Style;
             s.BackImage.Dispose();
             s.Hot.BackImage.Dispose();
@@ -643,7 +643,7 @@ internal class FormButtonsElement : XRibbonElement
 
     private void HelpClick(object sender, EventArgs e)
     {
-        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).RibbonControlAdv;
+        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).HostForm;
         if (ctrl != null)
         {
             // Mouse capture is released before the button state is reset, so the reset look is not
@@ -654,13 +654,13 @@ internal class FormButtonsElement : XRibbonElement
 
             HelpButton.IsHot = false;
 
-            ctrl.CloseContextHelp();
+            ctrl.ShowHelp();
         }
     }
 
     private void MinimizeClick(object sender, EventArgs e)
     {
-        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).RibbonControlAdv;
+        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).HostForm;
         if (ctrl != null)
         {
             Win32.ReleaseCapture();
@@ -669,14 +669,13 @@ internal class FormButtonsElement : XRibbonElement
 
             MinimizeButton.IsHot = false;
 
-            // The minimize button hides the popup.
-            ctrl.Hide();
+            ctrl.Minimize();
         }
     }
 
     private void MaximizeRestoreClick(object sender, EventArgs e)
     {
-        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).RibbonControlAdv;
+        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).HostForm;
         if (ctrl != null)
         {
             Win32.ReleaseCapture();
@@ -685,14 +684,13 @@ internal class FormButtonsElement : XRibbonElement
 
             MaximizeButton.IsHot = false;
 
-            // The maximize button expands the popup.
-            ctrl.Expand();
+            ctrl.MaximizeRestore();
         }
     }
 
     private void CloseClick(object sender, EventArgs e)
     {
-        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).RibbonControlAdv;
+        IRibbonPopup ctrl = ((C1Ribbon)this.RibbonItem.RibbonControl).HostForm;
         if (ctrl != null)
         {
             Win32.ReleaseCapture();
@@ -701,8 +699,7 @@ internal class FormButtonsElement : XRibbonElement
 
             CloseButton.IsHot = false;
 
-            // The close button collapses the popup.
-            ctrl.Collapse();
+            ctrl.Close();
         }
     }
     //--------------END OF CLICKS ON THE BUTTONS

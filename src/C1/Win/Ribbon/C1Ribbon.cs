@@ -59,7 +59,7 @@ namespace C1.Win.Ribbon
 
         internal List<XRibbonDropDownBase> OpenDropDowns { get; } = new List<XRibbonDropDownBase>();
 
-        internal IRibbonPopup RibbonControlAdv => FindForm() as IRibbonPopup;
+        internal IRibbonPopup HostForm => FindForm() as IRibbonPopup;
 
         internal void CloseAllPopups()
         {

@@ -5,9 +5,9 @@ namespace C1.Win.Ribbon
     internal interface IRibbonPopup
     {
         void PaintContent(Graphics g, int x, int y);
-        void CloseContextHelp();
-        void Hide();
-        void Expand();
-        void Collapse();
+        void ShowHelp();
+        void Minimize();
+        void MaximizeRestore();
+        void Close();
     }
 }

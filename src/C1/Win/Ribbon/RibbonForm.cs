@@ -34,17 +34,17 @@ namespace C1.Win.Ribbon
             return RibbonWindowState == FormWindowState.Maximized ? CaptionButton.Restore : CaptionButton.Maximize;
         }
 
-        void IRibbonPopup.CloseContextHelp()
+        void IRibbonPopup.ShowHelp()
         {
             OnHelpButtonClicked(new CancelEventArgs());
         }
 
-        void IRibbonPopup.Hide()
+        void IRibbonPopup.Minimize()
         {
             WindowState = FormWindowState.Minimized;
         }
 
-        void IRibbonPopup.Expand()
+        void IRibbonPopup.MaximizeRestore()
         {
             if (_restoreBounds == null)
             {
@@ -59,7 +59,7 @@ namespace C1.Win.Ribbon
             }
         }
 
-        void IRibbonPopup.Collapse()
+        void IRibbonPopup.Close()
         {
             Close();
         }

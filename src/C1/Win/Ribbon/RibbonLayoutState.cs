@@ -104,7 +104,7 @@ namespace C1.Win.Ribbon
         // The window buttons show while the ribbon sits on a form that they can act on.
         internal void UpdateFormButtons()
         {
-            var form = _ribbon.RibbonControlAdv as RibbonForm;
+            var form = _ribbon.HostForm as RibbonForm;
             if (form == null)
             {
                 _root.Children.Remove(FormButtons);
