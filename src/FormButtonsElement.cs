@@ -479,7 +479,7 @@ internal class FormButtonsElement : XRibbonElement
         }
 
         // Pushes the glyph down by the button's vertical offset, scaled to the device DPI.
-        inStyle.Border = ((ISupportDpi)this.RibbonItem).LogicalToDeviceUnits(0, rs.ConstSet[StyleConst.FormButtonOffsetY], 0, 0);
+        inStyle.Border = this.RibbonItem.LogicalToDeviceUnits(0, rs.ConstSet[StyleConst.FormButtonOffsetY], 0, 0);
         return true;
     }
 
@@ -490,11 +490,11 @@ internal class FormButtonsElement : XRibbonElement
 
         var rs = styles.RibbonStyles;
 
-        this.Height = ((ISupportDpi)RibbonItem).LogicalToDeviceUnits(rs.ConstSet[StyleConst.FormTitleHeight]);
+        this.Height = RibbonItem.LogicalToDeviceUnits(rs.ConstSet[StyleConst.FormTitleHeight]);
         this.Style = styles[XFormAreaStyles.WindowButtonArea];
 
         // Each button fits also some vertical margin
-        Size sz = ((ISupportDpi)RibbonItem).LogicalToDeviceUnits(new Size(rs.ConstSet[StyleConst.FormButtonWidth], rs.ConstSet[StyleConst.FormButtonOffsetY] + rs.ConstSet[StyleConst.FormButtonHeight]));
+        Size sz = RibbonItem.LogicalToDeviceUnits(new Size(rs.ConstSet[StyleConst.FormButtonWidth], rs.ConstSet[StyleConst.FormButtonOffsetY] + rs.ConstSet[StyleConst.FormButtonHeight]));
 
         ButtonElement be = this.HelpButton;
         // A hidden button keeps its old size and style.
@@ -626,7 +626,7 @@ internal class FormButtonsElement : XRibbonElement
     {
         get
         {
-            return ((IRibbonControl)this.RibbonItem.RibbonControl).RibbonStyle.Colorized;
+            return this.RibbonItem.RibbonControl.RibbonStyle.Colorized;
         }
     }
 

@@ -17,7 +17,7 @@ internal class RibbonTabDropDown : XRibbonDropDownBase
         base.Initialize();
 
         // Groups in the drop-down are laid out side by side, as on the ribbon.
-        _litePanel.Orientation = System.Windows.Forms.Orientation.Horizontal;
+        _litePanel.Orientation = Orientation.Horizontal;
 
         Children.Add(_tabTextPane);
     }

@@ -42,7 +42,7 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
         base.ButtonNext.Style = style;
         // The button size is a logical constant scaled to the ribbon item's DPI, so the scroll
         // buttons keep their proportions on high-DPI displays.
-        base.ButtonSize = ((ISupportDpi) this.ribbonItem).LogicalToDeviceUnits(ribbonStyle.ConstSet[StyleConst.StackScrollButtonHeight]);
+        base.ButtonSize = this.ribbonItem.LogicalToDeviceUnits(ribbonStyle.ConstSet[StyleConst.StackScrollButtonHeight]);
         // Both scroll buttons take the panel's current height, so this must run again after a
         // height change.
         base.ButtonPrevious.Height = base.ButtonNext.Height = this.Height;
@@ -95,21 +95,21 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
     /// </summary>
     protected override bool UpdateStyle(DynamicStyle dynStyle, Element e)
     {
-        RibbonStyle ribbonStyle = ((XStyleSet) (object) dynStyle.Owner).RibbonStyles;
+        RibbonStyle ribbonStyle = ((XStyleSet) dynStyle.Owner).RibbonStyles;
         StyleColorSet colorSet = ribbonStyle.ColorSet;
         string name = dynStyle.Name;
         if (name != null)
         {
-            if (name != "StackScrollButton")
+            if (name != XMenuStyles.StackScrollButton)
             {
-                if (name == "StackScrollArrowHPrev")
+                if (name == XMenuStyles.StackScrollArrowHPrev)
                 {
                     // The arrow color follows the hot state of its own button, not of the element
                     // being styled.
                     dynStyle.BackImage = ribbonStyle.GlyphSet.GetColored(StyleGlyph.SmallArrowLeft, colorSet[base.ButtonPrevious.IsHot ? StyleColor.ScrollArrowHot : StyleColor.ScrollArrow], false);
                     return true;
                 }
-                if (name == "StackScrollArrowHNext")
+                if (name == XMenuStyles.StackScrollArrowHNext)
                 {
                     dynStyle.BackImage = ribbonStyle.GlyphSet.GetColored(StyleGlyph.SmallArrowRight, colorSet[base.ButtonNext.IsHot ? StyleColor.ScrollArrowHot : StyleColor.ScrollArrow], false);
                     return true;
@@ -118,7 +118,7 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
             else
             {
                 // A one-pixel logical border, scaled to device units.
-                dynStyle.Border = (Thickness) ((ISupportDpi) this.ribbonItem).LogicalToDeviceUnits(1);
+                dynStyle.Border = (Thickness) this.ribbonItem.LogicalToDeviceUnits(1);
                 if (e.IsHot)
                 {
                     dynStyle.BorderBrush = colorSet.GetBrush(StyleColor.ButtonBoxHotBorder);
@@ -188,7 +188,7 @@ internal class RibbonTabScrollPanel : ScrollableStackPanel
                 // Only visible children are reported, so hidden items stay out of the
                 // accessibility tree; the result is a new list on each call.
                 ArrayList list = new ArrayList();
-                foreach (Element element in ((ArrayList) this.Children))
+                foreach (Element element in this.Children)
                 {
                     if (element.Visible)
                     {

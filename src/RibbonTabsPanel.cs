@@ -107,7 +107,7 @@ internal class RibbonTabsPanel : RowPanel, IAccessibleRibbonItem
                 }
             }
             // Starts at 1 because child 0 is the ordinary tab strip.
-            for (int i = 1; i < ((ArrayList)children).Count; i++)
+            for (int i = 1; i < children.Count; i++)
             {
                 ContextTabGroupPanel contextTab = (ContextTabGroupPanel)children[i];
                 if (contextTab.Visible)
@@ -162,7 +162,7 @@ internal class RibbonTabsPanel : RowPanel, IAccessibleRibbonItem
 
         // Starts at 1 so the tab strip at index 0, already styled above, is not cast to a
         // contextual group.
-        for (int i = 1; i < ((ArrayList)Children).Count; i++)
+        for (int i = 1; i < Children.Count; i++)
             ((ContextTabGroupPanel)Children[i]).ApplyStyle(styles);
     }
 
@@ -208,7 +208,7 @@ internal class RibbonTabsPanel : RowPanel, IAccessibleRibbonItem
             {
                 // The mouse location is relative to the ribbon control, so it is converted to
                 // screen coordinates before the menu is shown.
-                _ribbon.AreaRibbon.ContextMenu.Show(_ribbon, false, true, ((Control)_ribbon).PointToScreen(e.Location), (Control)_ribbon);
+                _ribbon.AreaRibbon.ContextMenu.Show(_ribbon, false, true, _ribbon.PointToScreen(e.Location), _ribbon);
             }
         }
     }

@@ -21,13 +21,13 @@ internal class TabStackScrollPanel: ScrollableStackPanel
         ForceScrollButtons = false;
         ContentElement = content;
 
-        ((ButtonElement)ButtonNext).Text = string.Empty;
-        ((ButtonElement)ButtonPrevious).Text = string.Empty;
+        ButtonNext.Text = string.Empty;
+        ButtonPrevious.Text = string.Empty;
 
         // The arrow glyphs are drawn as images inside the buttons, so the button text is cleared
         // above and these image elements are kept for styling.
-        _nextArrow = ((ButtonElement)ButtonNext).GetImageElement(true);
-        _prevArrow = ((ButtonElement)ButtonPrevious).GetImageElement(true);
+        _nextArrow = ButtonNext.GetImageElement(true);
+        _prevArrow = ButtonPrevious.GetImageElement(true);
     }
 
     protected override bool UpdateStyle(DynamicStyle s, Element e)
@@ -41,7 +41,7 @@ internal class TabStackScrollPanel: ScrollableStackPanel
             case XMenuStyles.StackScrollButton:
                 // A one-logical-pixel border scaled to the device DPI; at 144 DPI this gives 2
                 // pixels.
-                s.Border = (Thickness) ((ISupportDpi) _item).LogicalToDeviceUnits(1);
+                s.Border = (Thickness) _item.LogicalToDeviceUnits(1);
                 if (e.IsHot)
                 {
                     s.BorderBrush = rsColors.GetBrush(StyleColor.ButtonBoxHotBorder);
@@ -77,9 +77,9 @@ internal class TabStackScrollPanel: ScrollableStackPanel
         ButtonPrevious.Style = style;
         ButtonNext.Style = style;
 
-        ButtonSize = ((ISupportDpi)_item).LogicalToDeviceUnits(rs.ConstSet[StyleConst.StackScrollButtonHeight]);
+        ButtonSize = _item.LogicalToDeviceUnits(rs.ConstSet[StyleConst.StackScrollButtonHeight]);
         // The buttons are as tall as the tab area so the arrows line up with the tab strip.
-        ButtonPrevious.Height = ButtonNext.Height = ((ISupportDpi)_item).LogicalToDeviceUnits(rs.ConstSet[StyleConst.TabAreaHeight]);
+        ButtonPrevious.Height = ButtonNext.Height = _item.LogicalToDeviceUnits(rs.ConstSet[StyleConst.TabAreaHeight]);
 
         _prevArrow.Style = styles[XMenuStyles.StackScrollArrowHPrev];
         // The arrow size is the glyph size grown by the arrow style's own padding.

@@ -295,8 +295,7 @@ namespace C1.Win.Ribbon
         {
             get
             {
-                var ribbonControl = RibbonItem.RibbonControl;
-                return ribbonControl?.RibbonStyle;
+                return RibbonItem.RibbonControl?.RibbonStyle;
             }
         }
 
@@ -317,7 +316,7 @@ namespace C1.Win.Ribbon
             // so it can be re-added elsewhere.
             foreach (var groupButton in GroupButtons)
             {
-                ((Element)groupButton.Content).Children.RemoveAt(0);
+                groupButton.Content.Children.RemoveAt(0);
             }
             GroupButtons.Clear();
         }
@@ -360,8 +359,7 @@ namespace C1.Win.Ribbon
         {
             get
             {
-                var grp = _ribbonGroups.Find(x => x.Visible);
-                return grp != null;
+                return _ribbonGroups.Find(x => x.Visible) != null;
             }
         }
 
@@ -369,8 +367,7 @@ namespace C1.Win.Ribbon
         {
             get
             {
-                var grp = _ribbonGroups.FindLast(x => x.Visible);
-                return grp;
+                return _ribbonGroups.FindLast(x => x.Visible);
             }
         }
 
@@ -563,7 +560,7 @@ namespace C1.Win.Ribbon
 
             switch (ds.Name)
             {
-                case "Tab":
+                case XRibbonStyles.Tab:
                     {
                         if (CheckState == CheckState.Checked)
                         {
@@ -608,7 +605,7 @@ namespace C1.Win.Ribbon
                         }
                         return true;
                     }
-                case "TabText":
+                case XRibbonStyles.TabText:
                     {
                         if (IsEnabled == false || RibbonTabItem.Enabled == false)
                         {
@@ -686,7 +683,7 @@ namespace C1.Win.Ribbon
 
                         return true;
                     }
-                case "TabImage":
+                case XRibbonStyles.TabImage:
                     ds.ForeColor = styleColorSet[StyleColor.Text];
                     return true;
 
@@ -829,7 +826,7 @@ namespace C1.Win.Ribbon
                     if (designer != null)
                     {
                         // select tab
-                        designer.SelectComponent((System.ComponentModel.Component)RibbonItem);
+                        designer.SelectComponent((Component)RibbonItem);
                     }
 
                     c1Ribbon.CloseAllPopups();
@@ -1002,7 +999,7 @@ namespace C1.Win.Ribbon
             _bFlagMouseDown = false;
         }
 
-        protected override System.Drawing.Drawing2D.GraphicsPath GetBorderPath(Style style, Rectangle bounds, Thickness border)
+        protected override GraphicsPath GetBorderPath(Style style, Rectangle bounds, Thickness border)
         {
             if ((IsHot && !IsPressed) || (!IsHot && IsPressed))
             {
