@@ -18,7 +18,7 @@ internal class RibbonTabsPanel : RowPanel, IAccessibleRibbonItem
     /// Set by a right-button press and cleared when the menu is shown, so the menu opens only after
     /// a press and release on this panel.
     /// </summary>
-    private bool _start;
+    private bool _contextMenuArmed;
 
     internal RibbonTabsPanel(C1Ribbon ribbon)
     {
@@ -195,14 +195,14 @@ internal class RibbonTabsPanel : RowPanel, IAccessibleRibbonItem
 
     internal void ArmContextMenu(MouseEventArgs e)
     {
-        _start = true;
+        _contextMenuArmed = true;
     }
 
     internal void ShowContextMenuIfArmed(MouseEventArgs e)
     {
-        if (_start)
+        if (_contextMenuArmed)
         {
-            _start = false;
+            _contextMenuArmed = false;
 
             if (_ribbon.AllowContextMenu)
             {
